@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class BookToogle : MonoBehaviour {
+    public  GameObject[] texts;
+   
+    public void set(int ii)
+    {
+        for (int i = 0; i < texts.Length; i++)
+        {
+            texts[i].SetActive(false);
+        }
+
+        texts[ii].SetActive(true);
+    }
+
+    public void Toogle(bool p)
+    {
+        if (!p)
+        {
+			Time.timeScale = (float)1.0;
+        }
+        else
+        {
+			Time.timeScale = (float)0.0;
+        }
+        gameObject.SetActive(p);
+    }
+
+	// Use this for initialization
+	void Start () {
+        this.gameObject.SetActive(false);
+        this.set(0);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
