@@ -287,7 +287,7 @@ namespace UnityEngine
                 invocacoes.Remove(i);
                 if (i.Item1 != null)
                 {
-                    i.Item1.GetType().GetMethod(i.Item2, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(i.Item1, null);
+                    Chamar(i.Item1, i.Item2);
                 }
             }
             foreach (GameObject g in destruir)
