@@ -44,6 +44,12 @@ public class Jogos
         Jogo.Executar("drag " + nome + " Pote");
     }
 
+    static void ColocarOferenda(int orixa)
+    {
+        Colocar(oferendas[orixa][0], oferendas[orixa][1]);
+        Colocar(oferendas[orixa][2], oferendas[orixa][3]);
+    }
+
     [Fact]
     public void MenuAbreACozinha()
     {
@@ -154,9 +160,7 @@ public class Jogos
     {
         ClienteGerador gerador = Cozinha();
         Cliente cliente = gerador.clienteAtual;
-        string[] oferenda = oferendas[cliente.problema.orixa];
-        Colocar(oferenda[0], oferenda[1]);
-        Colocar(oferenda[2], oferenda[3]);
+        ColocarOferenda(cliente.problema.orixa);
         GameObject pote = Jogo.Achar("Pote");
         Vector3 inicio = pote.transform.position;
         Local lugar = Achar<Local>(orixas[cliente.problema.orixa]);
@@ -188,9 +192,7 @@ public class Jogos
     {
         ClienteGerador gerador = Cozinha();
         gerador.score.score = 100;
-        string[] oferenda = oferendas[gerador.clienteAtual.problema.orixa];
-        Colocar(oferenda[0], oferenda[1]);
-        Colocar(oferenda[2], oferenda[3]);
+        ColocarOferenda(gerador.clienteAtual.problema.orixa);
         Jogo.Executar("drag Pote " + orixas[(gerador.clienteAtual.problema.orixa + 1) % 3]);
         Assert.Equal(95, gerador.score.score);
     }
