@@ -80,12 +80,21 @@ public class Jogos
         ClienteGerador gerador = Cozinha();
         Cliente primeiro = gerador.clienteAtual;
         gerador.score.score = 100;
+        gerador.delay = 1000;
         Jogo.Executar("wait 10");
         Assert.InRange(primeiro.bar.transform.localScale.x, 0.75f, 0.8f);
         Jogo.Executar("wait 40");
         Assert.True(primeiro == null && primeiro.ingredientes == null);
         Assert.Equal(80, gerador.score.score);
+        Cliente segundo = Clientes().Single();
+        Assert.Equal(segundo, gerador.clienteAtual);
+        Assert.Equal(segundo.problema.text, Achar<Text>("Descricao").text);
+        Colocar("Comidas", "Inhame");
+        Assert.Equal(1, segundo.ingredientes.count());
+        Jogo.Executar("wait 15");
         Assert.Null(Jogo.Achar("Descricao"));
+        Colocar("Comidas", "Canjica");
+        Assert.Empty(Textos("Quantidade"));
     }
 
     [Fact]
@@ -173,6 +182,8 @@ public class Jogos
         Assert.Equal(40, gerador.score.score);
         Assert.True(cliente == null);
         Assert.True((pote.transform.position - inicio).magnitude < 1);
+        Jogo.Executar("drag Pote " + orixas[cliente.problema.orixa]);
+        Assert.Equal(40, gerador.score.score);
     }
 
     [Fact]

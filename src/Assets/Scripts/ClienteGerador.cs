@@ -73,6 +73,10 @@ public class ClienteGerador : MonoBehaviour
         clientes.Remove(c);
         c.remover();
         DestroyObject(c.gameObject);
+        if (clienteAtual == c && clientes.Count > 0)
+        {
+            clientes[0].selecionar();
+        }
 
     }
 

@@ -38,7 +38,7 @@ public class PoteDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDrag
         returnStart = true;
         CircleCollider2D col = GetComponent<CircleCollider2D>();
         Collider2D c = Physics2D.OverlapPoint(Input.mousePosition, lugaresLayers.value);
-        if (c != null && clientes.clienteAtual.ingredientes.count() > 0)
+        if (c != null && clientes.clienteAtual != null && clientes.clienteAtual.ingredientes.count() > 0)
         {
 
             Local l = c.gameObject.GetComponent<Local>();
@@ -92,7 +92,7 @@ public class PoteDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDrag
 
         CircleCollider2D col = GetComponent<CircleCollider2D>();
         Collider2D c = Physics2D.OverlapPoint(Input.mousePosition, lugaresLayers.value);
-        if (c != null && (!returnStart) && clientes.clienteAtual.ingredientes.count() > 0)
+        if (c != null && (!returnStart) && clientes.clienteAtual != null && clientes.clienteAtual.ingredientes.count() > 0)
         {
             Local l = c.gameObject.GetComponent<Local>();
             l.over();
