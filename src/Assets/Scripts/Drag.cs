@@ -46,7 +46,7 @@ public class Drag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
         {
             Destroy(drag);
         }
-        drag = Instantiate(image) as GameObject;
+        drag = Instantiate(image);
         drag.transform.SetParent(dragArea.transform, false);
         drag.transform.position = transform.position;
         dragOffset = data.position - (Vector2)transform.position;

@@ -30,7 +30,7 @@ public class PoteDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDrag
 
     public void OnDrag(PointerEventData data)
     {
-        transform.position = (Vector3)(data.position - dragOffset);
+        transform.position = data.position - dragOffset;
     }
 
     public void OnEndDrag(PointerEventData data)

@@ -83,7 +83,7 @@ public class Receita
             {
                 int atual = int.Parse(ingredientes[i].quantidade.Split(',')[k]);
                 int real = r.getQuantidade(nomes[k]);
-                int tmp = (int)-Mathf.Abs(real - atual);
+                int tmp = -Mathf.Abs(real - atual);
                 if (atual == -1)
                 {
                     if (real != 0)

@@ -17,11 +17,11 @@ public class BookToogle : MonoBehaviour {
     {
         if (!p)
         {
-			Time.timeScale = (float)1.0;
+			Time.timeScale = 1f;
         }
         else
         {
-			Time.timeScale = (float)0.0;
+			Time.timeScale = 0f;
         }
         gameObject.SetActive(p);
     }
