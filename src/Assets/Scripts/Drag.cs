@@ -110,8 +110,7 @@ public class Drag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHand
                 image.transform.localScale = Vector3.one * ((sugando.bounds.center - drag.transform.position).magnitude / 30);
                 if ((drag.transform.position - sugando.bounds.center).magnitude < 10 && clientes.clienteAtual != null)
                 {
-                    Image im = drag.GetComponent<Image>();
-                    clientes.getIngredientesAtual().addIngrediente(im, nome, isPack);
+                    clientes.getIngredientesAtual().addIngrediente(image, nome, isPack);
                     Destroy(drag);
                     sugando = null;
                 }

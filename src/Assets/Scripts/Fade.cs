@@ -21,8 +21,7 @@ public class Fade : MonoBehaviour
         if (state && !lastState)
         {
             transform.position += (startPos - transform.position) / 5;
-            Vector3 vec = transform.position - startPos;
-            if (vec.magnitude < 1f)
+            if ((transform.position - startPos).magnitude < 1f)
             {
                 lastState = state;
             }

@@ -36,7 +36,6 @@ public class PoteDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDrag
     public void OnEndDrag(PointerEventData data)
     {
         returnStart = true;
-        CircleCollider2D col = GetComponent<CircleCollider2D>();
         Collider2D c = Physics2D.OverlapPoint(Input.mousePosition, lugaresLayers.value);
         if (c != null && clientes.clienteAtual != null && clientes.clienteAtual.ingredientes.count() > 0)
         {
@@ -90,7 +89,6 @@ public class PoteDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDrag
         }
 
 
-        CircleCollider2D col = GetComponent<CircleCollider2D>();
         Collider2D c = Physics2D.OverlapPoint(Input.mousePosition, lugaresLayers.value);
         if (c != null && (!returnStart) && clientes.clienteAtual != null && clientes.clienteAtual.ingredientes.count() > 0)
         {

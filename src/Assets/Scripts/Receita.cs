@@ -83,7 +83,6 @@ public class Receita
             {
                 int atual = int.Parse(ingredientes[i].quantidade.Split(',')[k]);
                 int real = r.getQuantidade(nomes[k]);
-                int tmp = -Mathf.Abs(real - atual);
                 if (atual == -1)
                 {
                     if (real != 0)
@@ -97,7 +96,7 @@ public class Receita
                 }
                 else
                 {
-                    best = Mathf.Max(best, tmp);
+                    best = Mathf.Max(best, -Mathf.Abs(real - atual));
                 }
             }
 
