@@ -29,9 +29,9 @@ public class ClienteGerador : MonoBehaviour
         float posY = 0;
         for (int i = 0; i < clientes.Count; i++)
         {
-            RectTransform test = clientes[i].GetComponent<RectTransform>();
-            test.position = startPos.transform.position + Vector3.down * posY;
-            posY += test.rect.height;
+            RectTransform rect = clientes[i].GetComponent<RectTransform>();
+            rect.position = startPos.transform.position + Vector3.down * posY;
+            posY += rect.rect.height;
         }
 
         if (clienteAtual != null)

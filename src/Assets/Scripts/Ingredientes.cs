@@ -20,9 +20,9 @@ public class Ingredientes : MonoBehaviour
         float posY = 0;
         for (int i = 0; i < ingredientes.Count; i++)
         {
-            RectTransform test = ingredientes[i].GetComponent<RectTransform>();
-            test.position = startPos.transform.position + Vector3.down * posY;
-            posY += test.rect.height;
+            RectTransform rect = ingredientes[i].GetComponent<RectTransform>();
+            rect.position = startPos.transform.position + Vector3.down * posY;
+            posY += rect.rect.height;
         }
     }
 
@@ -50,14 +50,14 @@ public class Ingredientes : MonoBehaviour
                 return;
             }
         }
-        IngredienteTemp i2 = Instantiate(baseIngrediente).GetComponent<IngredienteTemp>();
-        i2.nome = nome;
-        i2.isPack = isPack;
-        i2.image.sprite = image.sprite;
-        i2.image.color = image.color;
-        i2.gameObject.transform.SetParent(this.transform, false);
-        i2.ingredientes = this;
-        ingredientes.Add(i2);
+        IngredienteTemp novo = Instantiate(baseIngrediente).GetComponent<IngredienteTemp>();
+        novo.nome = nome;
+        novo.isPack = isPack;
+        novo.image.sprite = image.sprite;
+        novo.image.color = image.color;
+        novo.gameObject.transform.SetParent(this.transform, false);
+        novo.ingredientes = this;
+        ingredientes.Add(novo);
     }
 
     public void removeIngrediente(string nome)

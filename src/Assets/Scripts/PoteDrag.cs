@@ -62,14 +62,14 @@ public class PoteDrag : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDrag
             }
             else
             {
-                int man = receitas.receitas[l.i].compara(r);
-                if (man > -2)
+                int diferenca = receitas.receitas[l.i].compara(r);
+                if (diferenca > -2)
                 {
-                    score.score += (man + 2) * 20;
+                    score.score += (diferenca + 2) * 20;
                 }
                 else
                 {
-                    score.score += (man + 2) * 10;
+                    score.score += (diferenca + 2) * 10;
                 }
             }
             clientes.removerCliente(clientes.clienteAtual);

@@ -3,14 +3,14 @@ using UnityEngine;
 public class BookToogle : MonoBehaviour {
     public  GameObject[] texts;
    
-    public void set(int ii)
+    public void set(int pagina)
     {
         for (int i = 0; i < texts.Length; i++)
         {
             texts[i].SetActive(false);
         }
 
-        texts[ii].SetActive(true);
+        texts[pagina].SetActive(true);
     }
 
     public void Toogle(bool p)
